@@ -287,7 +287,7 @@ namespace FINALIZE
 
 			// Compute the Transect Vector...
 			//
-			Point start, stop;
+			Adapter.Point start, stop;
 			// start and stop are the transect's end waypoints; the record's position is measured
 			// relative to start.
 			m_Waypoints.GetTransectCoordinates( outrec.Reach, outrec.Transect, out start, out stop );

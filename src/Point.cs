@@ -1,4 +1,4 @@
-namespace FINALIZE
+namespace FINALIZE.Adapter
 {
 	/// <summary>
 	/// Summary description for Point.

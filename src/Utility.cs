@@ -688,7 +688,7 @@ namespace FINALIZE
 		//
 		// Compute State Plane coordinates
 		//
-		public void ComputeStatePlaneCoordinates( Point point )
+		public void ComputeStatePlaneCoordinates( Adapter.Point point )
 		{
 			// The input is taken as NAD83 latitude and longitude; the output is state plane for
 			// Datum and Zone, in US survey feet.
