@@ -1,0 +1,37 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace FINALIZE.Tests
+{
+	public class ProcessTests
+	{
+		[Fact]
+		public void TestScriptWritesProjectedTideCorrectedRowsAndMatchesTheError()
+		{
+			Survey survey = new Survey();
+			survey.Write("bad.txt", "20040316-090000 7 0.5 1");
+			survey.Sdf("20040316-090000", "1, 27.5, -82.6, 9.0, 16, 3, 2004, 1, -2, 0.5, 50, 2.5");
+			survey.Write("Test Script File.txt", survey.Dir,
+				"1, list.txt, tide.txt, out.csv, soundings, None",
+				"2, bad.txt, tide.txt, bad.csv, water level, ERROR: ODF File: The bottom value is invalid (2) (20040316-090000.ODF)");
+			using (FormMain form = new FormMain())
+			{
+				Utility.GetUtilityPtr().Datum = "NAD83";
+				Utility.GetUtilityPtr().Zone = 902;
+				Utility.GetUtilityPtr().RunTests();
+				string[] status = Survey.Find<ListBox>(form, "ListProgramStatus").Items.Cast<string>().ToArray();
+				Assert.Equal(2, status.Count(line => line == "\t\tPASSED"));
+			}
+
+			string[] rows = File.ReadAllLines(survey.Dir + "out.csv");
+			Assert.Equal(3, rows.Length);
+			// bottom -3.0, transducer 0.5, tide 1.5 ft half way from 13:00 to 14:00
+			Assert.Equal("82.60000,27.50000,461664,1151401,2004,75,13.5000,7,-3.04,-2.54,50.00,0.50", rows[1]);
+			// the second file's hour, 14:30, takes the tide half way from 2.0 to 4.0
+			Assert.Equal("-1.59", rows[2].Split(',')[8]);
+		}
+	}
+}
