@@ -342,7 +342,6 @@ namespace FINALIZE
             // 
             // checkWaypoint
             // 
-            this.checkWaypoint.Enabled = false;
             this.checkWaypoint.Location = new System.Drawing.Point(10, 180);
             this.checkWaypoint.Name = "checkWaypoint";
             this.checkWaypoint.Size = new System.Drawing.Size(360, 20);
@@ -556,9 +555,7 @@ namespace FINALIZE
 		//*************************************************************************
 		private void UpDownSurveyNumber_ValueChanged(object sender, System.EventArgs e)
 		{
-			// The value entered in the control is not stored; the survey number is always set to
-			// 1.
-			m_Utility.SurveyNumber = 1;
+			m_Utility.SurveyNumber = UpDownSurveyNumber.Value;
 			SetProcessButtonStatus();
 		}
 		//*************************************************************************

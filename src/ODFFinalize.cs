@@ -262,6 +262,7 @@ namespace FINALIZE
 			outrec.Day = odfrec.DayOfYear;
 			outrec.Time = odfrec.Time;
 			outrec.Transect = filerec.Transect;
+			outrec.Reach = 1;
 			// Tide is in feet and is converted to metres by 0.3048: bottom 3.0, transducer 0.5 and
 			// tide 2.0 ft give 3.1096. The lookup uses reach 1 and the hour from the file list, so
 			// every line of one file gets the same tide.

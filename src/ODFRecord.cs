@@ -69,8 +69,9 @@ namespace FINALIZE
 			m_CanopyDepth *= -1.0;
 
 			// The checks run after every field is parsed, so a conversion error surfaces before
-			// any range error. Day, month and year are not checked here.
+			// any range error.
 			VerifyReport();
+			VerifyDate();
 			VerifyTime();
 			VerifyPing();
 			VerifyBottom();

@@ -185,10 +185,10 @@ namespace FINALIZE
 			//
 			if( DialogResult.OK == dlgPaths.ShowDialog() )
 			{
-				// The folder keeps its trailing backslash, so "C:\data\list.txt" gives "C:\data\"
-				// and "list.txt".
-				m_ODFPath = dlgPaths.FileName.Substring( 0, dlgPaths.FileName.LastIndexOf("\\")+1 );
-				m_ODFFilename = dlgPaths.FileName.Substring( dlgPaths.FileName.LastIndexOf("\\")+1 );
+				// The folder keeps its trailing separator, so "C:\data\list.txt" gives "C:\data\"
+				// and "list.txt" ("/data/list.txt" gives "/data/" on Linux).
+				m_ODFPath = dlgPaths.FileName.Substring( 0, dlgPaths.FileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1 );
+				m_ODFFilename = dlgPaths.FileName.Substring( dlgPaths.FileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1 );
 				return dlgPaths.FileName;
 			}
 			// Return the previous if one exists or ""
@@ -221,8 +221,8 @@ namespace FINALIZE
 			//
 			if( DialogResult.OK == dlgTides.ShowDialog() )
 			{
-				m_TidePath = dlgTides.FileName.Substring( 0, dlgTides.FileName.LastIndexOf("\\")+1 );
-				m_TideFilename = dlgTides.FileName.Substring( dlgTides.FileName.LastIndexOf("\\")+1 );
+				m_TidePath = dlgTides.FileName.Substring( 0, dlgTides.FileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1 );
+				m_TideFilename = dlgTides.FileName.Substring( dlgTides.FileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1 );
 				return dlgTides.FileName;
 			}
 			if( m_TideFilename == "" )
@@ -253,8 +253,8 @@ namespace FINALIZE
 			//
 			if( DialogResult.OK == dlgGPSs.ShowDialog() )
 			{
-				m_WaypointPath = dlgGPSs.FileName.Substring( 0, dlgGPSs.FileName.LastIndexOf("\\")+1 );
-				m_WaypointFilename = dlgGPSs.FileName.Substring( dlgGPSs.FileName.LastIndexOf("\\")+1 );
+				m_WaypointPath = dlgGPSs.FileName.Substring( 0, dlgGPSs.FileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1 );
+				m_WaypointFilename = dlgGPSs.FileName.Substring( dlgGPSs.FileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1 );
 				return dlgGPSs.FileName;
 			}
 			if( m_WaypointFilename == "" )
@@ -287,8 +287,8 @@ namespace FINALIZE
 			//
 			if( DialogResult.OK == dlgOuts.ShowDialog() )
 			{
-				m_OutputPath = dlgOuts.FileName.Substring( 0, dlgOuts.FileName.LastIndexOf("\\")+1 );
-				m_OutputFilename = dlgOuts.FileName.Substring( dlgOuts.FileName.LastIndexOf("\\")+1 );
+				m_OutputPath = dlgOuts.FileName.Substring( 0, dlgOuts.FileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1 );
+				m_OutputFilename = dlgOuts.FileName.Substring( dlgOuts.FileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1 );
 				return dlgOuts.FileName;
 			}
 			if( m_OutputFilename == "" )

@@ -33,5 +33,50 @@ namespace FINALIZE.Tests
 			// the second file's hour, 14:30, takes the tide half way from 2.0 to 4.0
 			Assert.Equal("-1.59", rows[2].Split(',')[8]);
 		}
+
+		[Fact]
+		public void WaypointOptionWritesAlongAndCrossTrackAndTheStatePlaneWaypoints()
+		{
+			Survey survey = new Survey();
+			survey.Write("wpts.txt", "lon lat transect point", "82.6 27.5 7 2", "82.6 27.6 7 1");
+			using (FormMain form = survey.ReadyForm())
+			{
+				survey.Pick(form, "Waypoint", "TextWaypointFilename", "wpts.txt");
+				CheckBox check = Survey.Find<CheckBox>(form, "checkWaypoint");
+				Assert.True(check.Enabled);
+				check.Checked = true;
+				Survey.Find<Button>(form, "ButtonProcess").PerformClick();
+			}
+
+			string[] waypoints = File.ReadAllLines(survey.Dir + "wpts_WPT.csv");
+			Assert.Equal("7,2,-82.60000,27.50000,461664,1151401", waypoints[1]);
+			Assert.StartsWith("7,1,-82.60000,27.60000,", waypoints[2]);
+
+			string[] rows = File.ReadAllLines(survey.Dir + "out.csv");
+			Assert.EndsWith(",Along_ft,Cross_ft", rows[0]);
+			string[] second = rows[2].Split(',');
+			double along = Math.Sqrt(Math.Pow(double.Parse(second[2]) - 461664, 2) + Math.Pow(double.Parse(second[3]) - 1151401, 2));
+			Assert.InRange(double.Parse(second[12]), along - 1.5, along + 1.5);
+			Assert.InRange(double.Parse(second[13]), -1.5, 1.5);
+		}
+
+		[Fact]
+		public void SettingsAreReadBackAndEachRunAdvancesTheSurveyNumber()
+		{
+			Survey survey = new Survey();
+			survey.Write("Finalize.ini", "LastSurveyNumber=5", "ODFPath=/odf/", "TidePath=/tide/", "WaypointPath=/wpt/", "OutputPath=/out/");
+			Utility.GetUtilityPtr().LoadDataValues();
+			FormMain form = survey.ReadyForm();
+			NumericUpDown number = Survey.Find<NumericUpDown>(form, "UpDownSurveyNumber");
+			Assert.Equal(6, number.Value);
+			Survey.Find<Button>(form, "ButtonProcess").PerformClick();
+			Assert.Equal(7, number.Value);
+			Survey.Find<Button>(form, "ButtonExit").PerformClick();
+
+			Assert.Equal(new[] { "LastSurveyNumber=6", "ODFPath=" + survey.Dir, "TidePath=" + survey.Dir, "WaypointPath=/wpt/", "OutputPath=" + survey.Dir },
+				File.ReadAllLines(survey.Dir + "Finalize.ini"));
+			Utility.GetUtilityPtr().LoadDataValues();
+			Assert.Equal(7, Utility.GetUtilityPtr().SurveyNumber);
+		}
 	}
 }
