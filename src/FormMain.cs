@@ -487,6 +487,8 @@ namespace FINALIZE
 		[STAThread]
 		static void Main() 
 		{
+			// The data files and the output CSV use '.' decimals whatever the user's locale.
+			System.Threading.Thread.CurrentThread.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 			Application.Run(new FormMain());
 		}
 		//*************************************************************************

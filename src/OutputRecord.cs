@@ -120,8 +120,8 @@ namespace FINALIZE
 		{
 			// writes a comma delimited string with the data in the order it is needed for FINALIZE
 			string delim = ",";
-			// The format strings use the current culture, so the decimal separator can change with
-			// locale and clash with the comma delimiter.
+			// The format strings use the current culture, which Main sets to the invariant one, so
+			// the decimal separator is always '.'.
 			return Longitude.ToString("##0.00000") + delim + // longitude in decimal degrees
 					Latitude.ToString("##0.00000") + delim +  // latitude in decimal degrees
 					Easting.ToString("##0.") + delim + // Easting meters/feet

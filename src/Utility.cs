@@ -193,7 +193,7 @@ namespace FINALIZE
 			}
 			// Return the previous if one exists or ""
 			//
-			if( m_ODFFilename == "" )
+			if( string.IsNullOrEmpty( m_ODFFilename ) )
 			{
 				return "";
 			}
@@ -225,7 +225,7 @@ namespace FINALIZE
 				m_TideFilename = dlgTides.FileName.Substring( dlgTides.FileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1 );
 				return dlgTides.FileName;
 			}
-			if( m_TideFilename == "" )
+			if( string.IsNullOrEmpty( m_TideFilename ) )
 			{
 				return "";
 			}
@@ -257,7 +257,7 @@ namespace FINALIZE
 				m_WaypointFilename = dlgGPSs.FileName.Substring( dlgGPSs.FileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1 );
 				return dlgGPSs.FileName;
 			}
-			if( m_WaypointFilename == "" )
+			if( string.IsNullOrEmpty( m_WaypointFilename ) )
 			{
 				return "";
 			}
@@ -291,7 +291,7 @@ namespace FINALIZE
 				m_OutputFilename = dlgOuts.FileName.Substring( dlgOuts.FileName.LastIndexOf(System.IO.Path.DirectorySeparatorChar)+1 );
 				return dlgOuts.FileName;
 			}
-			if( m_OutputFilename == "" )
+			if( string.IsNullOrEmpty( m_OutputFilename ) )
 			{
 				return "";
 			}

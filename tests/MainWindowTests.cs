@@ -40,5 +40,24 @@ namespace FINALIZE.Tests
 				Assert.False(process.Enabled);
 			}
 		}
+
+		[Fact]
+		public void CancellingEachBrowseBeforeAFileIsPickedLeavesItsBoxEmpty()
+		{
+			Survey survey = new Survey();
+			survey.Write("Finalize.ini", "LastSurveyNumber=1", "ODFPath=" + survey.Dir, "TidePath=" + survey.Dir, "WaypointPath=" + survey.Dir, "OutputPath=" + survey.Dir);
+			using (FormMain form = new FormMain())
+			{
+				form.Show();
+				Survey.Find<CheckBox>(form, "checkWaypoint").Checked = true;
+				foreach (string what in new[] { "ODF", "Tide", "Waypoint", "Output" })
+				{
+					Survey.WhenIdle(delegate { Application.OpenForms[Application.OpenForms.Count - 1].Close(); });
+					Survey.Find<Button>(form, "Button" + what + "Browse").PerformClick();
+				}
+				string[] boxes = { "TextOFDFilename", "TextTideFilename", "TextWaypointFilename", "TextOutputFilename" };
+				Assert.Equal(new[] { "", "", "", "" }, boxes.Select(box => Survey.Find<TextBox>(form, box).Text));
+			}
+		}
 	}
 }

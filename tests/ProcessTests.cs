@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -77,6 +80,29 @@ namespace FINALIZE.Tests
 				File.ReadAllLines(survey.Dir + "Finalize.ini"));
 			Utility.GetUtilityPtr().LoadDataValues();
 			Assert.Equal(7, Utility.GetUtilityPtr().SurveyNumber);
+		}
+
+		[Fact]
+		public void StartedUnderACommaLocaleTheProgramReadsAndWritesPointDecimals()
+		{
+			Survey survey = new Survey();
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			Survey.WhenIdle(delegate
+			{
+				FormMain form = survey.Ready((FormMain)Application.OpenForms[0]);
+				Survey.Find<Button>(form, "ButtonProcess").PerformClick();
+				Survey.Find<Button>(form, "ButtonExit").PerformClick();
+			});
+			try
+			{
+				typeof(FormMain).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
+			Assert.Equal("82.60000,27.50000,461664,1151401,2004,75,13.5000,7,-3.04,-2.54,50.00,0.50", File.ReadAllLines(survey.Dir + "out.csv")[1]);
 		}
 	}
 }

@@ -11,7 +11,7 @@ namespace FINALIZE.Tests
 {
 	/// <summary>
 	/// A survey's input files in a new folder, which is also made the working folder, where the
-	/// program keeps Finalize.ini. Both files of the ODF list are on transect 7 on 15 March 2004.
+	/// program, started afresh, keeps Finalize.ini. Both files of the ODF list are on transect 7 on 15 March 2004.
 	/// </summary>
 	class Survey
 	{
@@ -22,6 +22,7 @@ namespace FINALIZE.Tests
 			Dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + Path.DirectorySeparatorChar;
 			Directory.CreateDirectory(Dir);
 			Environment.CurrentDirectory = Dir;
+			typeof(Utility).GetField("m_Ptr", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			Write("list.txt", "20040315-133000 7 0.5 1", "20040315-143000 7 0.5 1");
 			Write("tide.txt", "month day hour elevation", "3 15 13 1.0", "3 15 14 2.0", "3 15 15 4.0");
 			Sdf("20040315-133000", "1, 27.5, -82.6, 13.5, 15, 3, 2004, 1, 3.0, 0.5, 50, 2.5");
@@ -43,6 +44,14 @@ namespace FINALIZE.Tests
 			Write(name + ".SDF", lines);
 		}
 
+		// Runs the step once the message loop, the program's own or a dialog's, next waits for input.
+		public static void WhenIdle(Action step)
+		{
+			EventHandler once = null;
+			once = delegate { Application.Idle -= once; step(); };
+			Application.Idle += once;
+		}
+
 		public static T Find<T>(Form form, string name) where T : Control
 		{
 			return (T)form.Controls.Find(name, true)[0];
@@ -60,7 +69,11 @@ namespace FINALIZE.Tests
 		// The main window shown with the list, tide and output files picked and NAD83 Florida West chosen.
 		public FormMain ReadyForm()
 		{
-			FormMain form = new FormMain();
+			return Ready(new FormMain());
+		}
+
+		public FormMain Ready(FormMain form)
+		{
 			Pick(form, "ODF", "TextOFDFilename", "list.txt");
 			Pick(form, "Tide", "TextTideFilename", "tide.txt");
 			Pick(form, "Output", "TextOutputFilename", "out.csv");
