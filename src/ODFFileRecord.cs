@@ -165,8 +165,7 @@ namespace FINALIZE
 
 			int[] days = { 31,28,31,30,31,30,31,31,30,31,30,31 };
 			// check to see if this year leap year
-			// Don't need to check centuries by 100 or 400 rule because of range checking above
-			if ((m_Year % 4) == 0) days[1] = 29;
+			if (((m_Year % 4) == 0) && ((m_Year % 100) != 0) || ((m_Year % 400) == 0)) days[1] = 29;
 			if ((m_Day < 1) || (m_Day > days[m_Month - 1]))
 			{
 				string message = "ERROR: ODF List File: The day is invalid for month " + m_Month.ToString() + " (" + m_Day.ToString() + ")";

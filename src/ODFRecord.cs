@@ -152,7 +152,7 @@ namespace FINALIZE
 
 		#region Methods
 		/// <summary>
-		/// Counts from a non-leap year, adds one after February when the year divides by 4, then
+		/// Counts from a non-leap year, adds one after February in a leap year, then
 		/// adds the day. For 15 March 2004 this gives 31 + 28 + 1 + 15 = 75.
 		/// </summary>
 		private int ComputeDayOfYear()
@@ -176,7 +176,7 @@ namespace FINALIZE
 
 			// account for leap year
 			int l = 0;
-			if (((m_Year % 4) == 0) && (m_Month > 2)) l = 1;
+			if ((((m_Year % 4) == 0) && ((m_Year % 100) != 0) || ((m_Year % 400) == 0)) && (m_Month > 2)) l = 1;
 
 			// return day of year
 			return d + l + m_Day;
@@ -214,8 +214,7 @@ namespace FINALIZE
 
 			int[] days = { 31,28,31,30,31,30,31,31,30,31,30,31 };
 			// check to see if this year leap year
-			// Don't need to check centuries by 100 or 400 rule because of range checking above
-			if ((m_Year % 4) == 0) days[1] = 29;
+			if (((m_Year % 4) == 0) && ((m_Year % 100) != 0) || ((m_Year % 400) == 0)) days[1] = 29;
 			// Needs the month check above to have passed, because the month is used as an array
 			// index.
 			if ((m_Day < 1) || (m_Day > days[m_Month - 1]))
