@@ -47,61 +47,67 @@ namespace FINALIZE
 			//
 			m_Utility.PostMsg( "Processing the SJD List File" );
 			System.IO.StreamWriter outfile = new System.IO.StreamWriter( m_Utility.OutputFile );
-			// The two headers must match the column order of ToStringWithWaypoint and ToString.
-			if( util.UseWaypoints )
-				outfile.WriteLine("Lon,Lat,X_stpln,Y_stpln,Year,Day,Time,Transect,Depth_Bottom_m,Depth_Canopy_m,Cover,Height_m,Along_ft,Cross_ft");
-			else
-				outfile.WriteLine("Lon,Lat,X_stpln,Y_stpln,Year,Day,Time,Transect,Depth_Bottom_m,Depth_Canopy_m,Cover,Height_m");
-
-			foreach( ODFFileRecord fileRecord in m_ODFList.Records )
+			try
 			{
-				m_Utility.PostMsg( "     " + fileRecord.Filename );
-				string odfline = "";
-				string fname = m_Utility.ODFFilePath + fileRecord.Filename + ".SDF";
-				try
-				{
-					using( System.IO.StreamReader stream = new System.IO.StreamReader( fname ) )
-					{
-						// Skip the Header...
-						//
-						for( int count=0; count<21; count++ )
-						{
-							odfline = stream.ReadLine();
-						}
+				// The two headers must match the column order of ToStringWithWaypoint and ToString.
+				if( util.UseWaypoints )
+					outfile.WriteLine("Lon,Lat,X_stpln,Y_stpln,Year,Day,Time,Transect,Depth_Bottom_m,Depth_Canopy_m,Cover,Height_m,Along_ft,Cross_ft");
+				else
+					outfile.WriteLine("Lon,Lat,X_stpln,Y_stpln,Year,Day,Time,Transect,Depth_Bottom_m,Depth_Canopy_m,Cover,Height_m");
 
-						// Read the ODF file...
-						//
-						while( (odfline = stream.ReadLine()) != null )
+				foreach( ODFFileRecord fileRecord in m_ODFList.Records )
+				{
+					m_Utility.PostMsg( "     " + fileRecord.Filename );
+					string odfline = "";
+					string fname = m_Utility.ODFFilePath + fileRecord.Filename + ".SDF";
+					try
+					{
+						using( System.IO.StreamReader stream = new System.IO.StreamReader( fname ) )
 						{
-							// Get the next ODF Line - assumes that the file
-							// is correctly formatted
+							// Skip the Header...
 							//
-							ODFRecord odfrec = new ODFRecord(odfline);
-							OutputRecord outrec = MapODFData( fileRecord, odfrec );
-							if( util.UseWaypoints )
-								outfile.WriteLine(outrec.ToStringWithWaypoint());
-							else
-								outfile.WriteLine(outrec.ToString());
+							for( int count=0; count<21; count++ )
+							{
+								odfline = stream.ReadLine();
+							}
+
+							// Read the ODF file...
+							//
+							while( (odfline = stream.ReadLine()) != null )
+							{
+								// Get the next ODF Line - assumes that the file
+								// is correctly formatted
+								//
+								ODFRecord odfrec = new ODFRecord(odfline);
+								OutputRecord outrec = MapODFData( fileRecord, odfrec );
+								if( util.UseWaypoints )
+									outfile.WriteLine(outrec.ToStringWithWaypoint());
+								else
+									outfile.WriteLine(outrec.ToString());
+							}
 						}
 					}
-				}
-				catch( FileNotFoundException e )
-				{
-					string msg = "ERROR: " + e.Message;
-					throw new System.ApplicationException(msg);
-				}
-				catch( System.ApplicationException e )
-				{
-					string msg = e.Message + " (" + fileRecord.Filename + ".ODF)";
-					throw new System.ApplicationException(msg);
-				}
-				catch
-				{
-					string msg = "ERROR: Processing " + fileRecord.Filename + " File: (" + odfline + ")";
-					throw new System.ApplicationException(msg);
+					catch( FileNotFoundException e )
+					{
+						string msg = "ERROR: " + e.Message;
+						throw new System.ApplicationException(msg);
+					}
+					catch( System.ApplicationException e )
+					{
+						string msg = e.Message + " (" + fileRecord.Filename + ".ODF)";
+						throw new System.ApplicationException(msg);
+					}
+					catch
+					{
+						string msg = "ERROR: Processing " + fileRecord.Filename + " File: (" + odfline + ")";
+						throw new System.ApplicationException(msg);
+					}
 				}
 			}
-			outfile.Close();
+			finally
+			{
+				outfile.Close();
+			}
 		}
 
 		//

@@ -88,35 +88,40 @@ namespace FINALIZE
             // transect,point#,longitude,latitude,easting,northing
             // just finish off the file here
             System.IO.StreamWriter stream = new System.IO.StreamWriter(filename);
-            // Each transect gives two rows, start as point 2 and then stop as point 1. A transect
-            // missing either end throws, and the stream is then never closed.
-            stream.WriteLine("Transect,PointId,Lon,Lat,X_stpln,Y_stpln");
-            foreach (Reach r in m_Reaches)
+            try
             {
-                foreach (Transect t in r.TransectList)
+                // Each transect gives two rows, start as point 2 and then stop as point 1. A transect
+                // missing either end throws, and the stream is closed all the same.
+                stream.WriteLine("Transect,PointId,Lon,Lat,X_stpln,Y_stpln");
+                foreach (Reach r in m_Reaches)
                 {
-                    Adapter.Point start;
-                    Adapter.Point end;
-                    GetTransectCoordinates(r.Id, t.Id, out start, out end);
+                    foreach (Transect t in r.TransectList)
+                    {
+                        Adapter.Point start;
+                        Adapter.Point end;
+                        GetTransectCoordinates(r.Id, t.Id, out start, out end);
 
-                    string delim = ",";
-                    //push out start waypoint records
-                    stream.WriteLine(t.Id.ToString("#0") + delim + "2" + delim +
-                        start.Longitude.ToString("##0.00000") + delim +
-                        start.Latitude.ToString("##0.00000") + delim +
-                        start.Easting.ToString("##0.") + delim +
-                        start.Northing.ToString("##0."));
+                        string delim = ",";
+                        //push out start waypoint records
+                        stream.WriteLine(t.Id.ToString("#0") + delim + "2" + delim +
+                            start.Longitude.ToString("##0.00000") + delim +
+                            start.Latitude.ToString("##0.00000") + delim +
+                            start.Easting.ToString("##0.") + delim +
+                            start.Northing.ToString("##0."));
 
-                    //push out stop waypoint records
-                    stream.WriteLine(t.Id.ToString("#0") + delim + "1" + delim +
-                        end.Longitude.ToString("##0.00000") + delim +
-                        end.Latitude.ToString("##0.00000") + delim +
-                        end.Easting.ToString("##0.") + delim +
-                        end.Northing.ToString("##0."));
+                        //push out stop waypoint records
+                        stream.WriteLine(t.Id.ToString("#0") + delim + "1" + delim +
+                            end.Longitude.ToString("##0.00000") + delim +
+                            end.Latitude.ToString("##0.00000") + delim +
+                            end.Easting.ToString("##0.") + delim +
+                            end.Northing.ToString("##0."));
+                    }
                 }
             }
-
-            stream.Close();
+            finally
+            {
+                stream.Close();
+            }
         }
 
         private Reach GetReach(int id)
