@@ -1,6 +1,6 @@
 using System;
-using System.IO;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -68,7 +68,6 @@ namespace FINALIZE.Tests
 		{
 			Survey survey = new Survey();
 			survey.Write("Finalize.ini", "LastSurveyNumber=5", "ODFPath=/odf/", "TidePath=/tide/", "WaypointPath=/wpt/", "OutputPath=/out/");
-			Utility.GetUtilityPtr().LoadDataValues();
 			FormMain form = survey.ReadyForm();
 			NumericUpDown number = Survey.Find<NumericUpDown>(form, "UpDownSurveyNumber");
 			Assert.Equal(6, number.Value);

@@ -11,7 +11,8 @@ namespace FINALIZE.Tests
 {
 	/// <summary>
 	/// A survey's input files in a new folder, which is also made the working folder, where the
-	/// program, started afresh, keeps Finalize.ini. Both files of the ODF list are on transect 7 on 15 March 2004.
+	/// program, started afresh, keeps Finalize.ini. Both files of the ODF list are on transect 7
+	/// on 15 March 2004.
 	/// </summary>
 	class Survey
 	{
