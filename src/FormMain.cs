@@ -21,7 +21,7 @@ namespace FINALIZE
 		private  GroupBox GroupODFFilename;
 		private  GroupBox GroupTideFilename;
 
-		private  TextBox TextOFDFilename;
+		private  TextBox TextODFFilename;
 		private  TextBox TextTideFilename;
 		private  Button ButtonTideBrowse;
 		private  GroupBox GroupOutputFilename;
@@ -87,7 +87,7 @@ namespace FINALIZE
             this.UpDownSurveyNumber = new System.Windows.Forms.NumericUpDown();
             this.GroupODFFilename = new System.Windows.Forms.GroupBox();
             this.ButtonODFBrowse = new System.Windows.Forms.Button();
-            this.TextOFDFilename = new System.Windows.Forms.TextBox();
+            this.TextODFFilename = new System.Windows.Forms.TextBox();
             this.GroupTideFilename = new System.Windows.Forms.GroupBox();
             this.ButtonTideBrowse = new System.Windows.Forms.Button();
             this.TextTideFilename = new System.Windows.Forms.TextBox();
@@ -150,7 +150,7 @@ namespace FINALIZE
             // GroupODFFilename
             // 
             this.GroupODFFilename.Controls.Add(this.ButtonODFBrowse);
-            this.GroupODFFilename.Controls.Add(this.TextOFDFilename);
+            this.GroupODFFilename.Controls.Add(this.TextODFFilename);
             this.GroupODFFilename.Location = new System.Drawing.Point(10, 60);
             this.GroupODFFilename.Name = "GroupODFFilename";
             this.GroupODFFilename.Size = new System.Drawing.Size(570, 50);
@@ -167,16 +167,16 @@ namespace FINALIZE
             this.ButtonODFBrowse.Text = "Browse";
             this.ButtonODFBrowse.Click += new System.EventHandler(this.ButtonODFBrowse_Click);
             // 
-            // TextOFDFilename
+            // TextODFFilename
             // 
-            this.TextOFDFilename.BackColor = System.Drawing.Color.White;
-            this.TextOFDFilename.Cursor = System.Windows.Forms.Cursors.IBeam;
-            this.TextOFDFilename.ForeColor = System.Drawing.Color.Black;
-            this.TextOFDFilename.Location = new System.Drawing.Point(10, 20);
-            this.TextOFDFilename.Name = "TextOFDFilename";
-            this.TextOFDFilename.ReadOnly = true;
-            this.TextOFDFilename.Size = new System.Drawing.Size(450, 20);
-            this.TextOFDFilename.TabIndex = 0;
+            this.TextODFFilename.BackColor = System.Drawing.Color.White;
+            this.TextODFFilename.Cursor = System.Windows.Forms.Cursors.IBeam;
+            this.TextODFFilename.ForeColor = System.Drawing.Color.Black;
+            this.TextODFFilename.Location = new System.Drawing.Point(10, 20);
+            this.TextODFFilename.Name = "TextODFFilename";
+            this.TextODFFilename.ReadOnly = true;
+            this.TextODFFilename.Size = new System.Drawing.Size(450, 20);
+            this.TextODFFilename.TabIndex = 0;
             // 
             // GroupTideFilename
             // 
@@ -500,7 +500,7 @@ namespace FINALIZE
 			bool bEnableProcessButton = true;
 
 			// ODF List File
-			if (!(File.Exists(TextOFDFilename.Text)))
+			if (!(File.Exists(TextODFFilename.Text)))
 				bEnableProcessButton = false;
 
 			// Tide File
@@ -531,7 +531,7 @@ namespace FINALIZE
 		//*************************************************************************
 		private void ButtonODFBrowse_Click(object sender, System.EventArgs e)
 		{
-			TextOFDFilename.Text = m_Utility.ODFFileDialog();
+			TextODFFilename.Text = m_Utility.ODFFileDialog();
 			SetProcessButtonStatus();
 		}
 		//*************************************************************************

@@ -25,7 +25,7 @@ namespace FINALIZE.Tests
 				Assert.Equal(402, Utility.GetUtilityPtr().Zone);
 				Assert.False(process.Enabled);
 
-				Survey.Find<TextBox>(form, "TextOFDFilename").Text = survey.Dir + "list.txt";
+				Survey.Find<TextBox>(form, "TextODFFilename").Text = survey.Dir + "list.txt";
 				Survey.Find<TextBox>(form, "TextTideFilename").Text = survey.Dir + "no tide.txt";
 				Survey.Find<TextBox>(form, "TextOutputFilename").Text = survey.Dir + "out.csv";
 				zone.SelectedItem = "I (401)";
@@ -55,7 +55,7 @@ namespace FINALIZE.Tests
 					Survey.WhenIdle(delegate { Application.OpenForms[Application.OpenForms.Count - 1].Close(); });
 					Survey.Find<Button>(form, "Button" + what + "Browse").PerformClick();
 				}
-				string[] boxes = { "TextOFDFilename", "TextTideFilename", "TextWaypointFilename", "TextOutputFilename" };
+				string[] boxes = { "TextODFFilename", "TextTideFilename", "TextWaypointFilename", "TextOutputFilename" };
 				Assert.Equal(new[] { "", "", "", "" }, boxes.Select(box => Survey.Find<TextBox>(form, box).Text));
 			}
 		}

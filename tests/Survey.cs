@@ -75,7 +75,7 @@ namespace FINALIZE.Tests
 
 		public FormMain Ready(FormMain form)
 		{
-			Pick(form, "ODF", "TextOFDFilename", "list.txt");
+			Pick(form, "ODF", "TextODFFilename", "list.txt");
 			Pick(form, "Tide", "TextTideFilename", "tide.txt");
 			Pick(form, "Output", "TextOutputFilename", "out.csv");
 			Find<ComboBox>(form, "ComboDatum").SelectedItem = "NAD83";
