@@ -118,20 +118,20 @@ namespace FINALIZE
 			m_Utility.PostMsg( "Loading the Tide File" );
 			m_Tide = new Tide();
 
-			string odfline = "";
+			string line = "";
 			try
 			{
 				using( System.IO.StreamReader stream = new System.IO.StreamReader( m_Utility.TideFile ) )
 				{
 					// Skip the Header...
 					//
-					odfline = stream.ReadLine();
+					line = stream.ReadLine();
 
 					// Read the Tide file...
 					//
-					while( (odfline = stream.ReadLine()) != null )
+					while( (line = stream.ReadLine()) != null )
 					{
-						m_Tide.AddMeasurement( odfline );
+						m_Tide.AddMeasurement( line );
 					}
 				}
 			}
@@ -144,7 +144,7 @@ namespace FINALIZE
 			catch
 			{
 				// Any other failure is reported with the line that was being read.
-				string msg = "ERROR: Loading Tide File: (" + odfline + ")";
+				string msg = "ERROR: Loading Tide File: (" + line + ")";
 				throw new System.ApplicationException(msg);
 			}
 		}
